@@ -29,9 +29,7 @@ public class CameraSelfDisable : MonoBehaviour {
         yield return new WaitForSeconds(3f);
             gameObject.transform.parent = mainCam.transform.parent;
             LeanTween.move(gameObject, mainCam.transform.position, 2f).setEase(LeanTweenType.linear);
-            // The result is discarded, so only the position is animated; the rotation never
-            // changes.
-            Quaternion.Lerp(transform.rotation, mainCam.transform.rotation, 2f);
+            transform.rotation = Quaternion.Lerp(transform.rotation, mainCam.transform.rotation, 2f);
                 yield return new WaitForSeconds(2.5f);
                 gameObject.SetActive(false);
     }

@@ -26,6 +26,8 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		LMC.g_enemyUnitsRemaining = totalEnemies;
 		// Cleared before the wait, so a value left from an earlier mission cannot skip it.
 		Constants.BeginPressed = false;
+		LMC.gameplayOver = Constants.isGameOver = false;
+		Constants.killBonus = Constants.kill_count_soldier = 0;
 		while (!Constants.BeginPressed) {
 			yield return null;
 		}

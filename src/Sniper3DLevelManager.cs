@@ -219,6 +219,7 @@ public class Sniper3DLevelManager : MonoBehaviour {
 
 	public void OpenSurvivalLevel()
 	{
+		Constants.LevelType = Sniper3DLevelWindow.LevelType.Survival.ToString ();
 		LevelData data2 = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE,CurrentLevel-1);
 		LMC.currentLevelData = data2;
 		FindObjectOfType<MainMenu> ().SendMessage ("OnPlayButtonPressed");

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class EnemyDO
+{
+	public float health;
+}

@@ -1,0 +1,5 @@
+public class LevelData
+{
+	public int Episode;
+	public int Level;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Sniper3DLevelInfo : MonoBehaviour
+{
+	public Sniper3DLevelData[] _LevelData;
+}

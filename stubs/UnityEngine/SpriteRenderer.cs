@@ -1,0 +1,8 @@
+// Stand-in for Unity's SpriteRenderer: nothing is drawn; it is only switched on and off.
+namespace UnityEngine
+{
+    public class SpriteRenderer : Component
+    {
+        public bool enabled = true;
+    }
+}
