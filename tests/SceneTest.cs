@@ -32,16 +32,43 @@ public abstract class SceneTest : IDisposable
 
 	protected static T Make<T> (string name, Transform parent = null) where T : Component, new()
 	{
-		GameObject go = new GameObject (name);
-		go.transform.parent = parent;
-		return go.AddComponent<T> ();
+		return Node (name, parent).gameObject.AddComponent<T> ();
+	}
+
+	protected static Transform Node (string name, Transform parent = null)
+	{
+		Transform node = new GameObject (name).transform;
+		node.parent = parent;
+		return node;
 	}
 
 	protected static GameObject Hidden (string name, Transform parent = null)
 	{
-		GameObject go = new GameObject (name);
-		go.transform.parent = parent;
+		GameObject go = Node (name, parent).gameObject;
 		go.SetActive (false);
 		return go;
+	}
+
+	/// <summary>A blocky soldier as the editor sets it up, under the given parent.</summary>
+	protected static EnemySoldierScript Soldier (Transform parent)
+	{
+		EnemySoldierScript soldier = Make<EnemySoldierScript> ("Soldier", parent);
+		GameObject go = soldier.gameObject;
+		soldier.fireSound = go.AddComponent<AudioSource> ();
+		soldier.stepsSound = go.AddComponent<AudioSource> ();
+		soldier.gunObject = Make<Rigidbody> ("Gun", go.transform).gameObject;
+		soldier.gunObject.GetComponent<Rigidbody> ().isKinematic = true;
+		soldier.HeadArea = Hidden ("Head", go.transform);
+		soldier.OriginalModel = Make<BlockyDeath> ("Model", go.transform).gameObject;
+		soldier.blocky_death = soldier.OriginalModel.GetComponent<BlockyDeath> ();
+		Rigidbody spine = Make<Rigidbody> ("Character1_Spine2", soldier.OriginalModel.transform);
+		spine.isKinematic = true;
+		spine.transform.position = new Vector3 (0, 1.2f, 0);
+		go.AddComponent<Animator> ();
+		soldier.animScript = go.AddComponent<AnimScript> ();
+		soldier.fireInterval = 1;
+		bloodSpillScript blood = go.AddComponent<bloodSpillScript> ();
+		blood.bloodSpill = Make<tk2dSprite> ("Blood", go.transform).gameObject;
+		return soldier;
 	}
 }
