@@ -42,6 +42,14 @@ public abstract class SceneTest : IDisposable
 		return node;
 	}
 
+	/// <summary>Plays frames until the condition holds or the time is up; tells whether it holds.</summary>
+	protected static bool Until (System.Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds && !condition (); t += 0.02f)
+			PlayerLoop.Frame ();
+		return condition ();
+	}
+
 	protected static GameObject Hidden (string name, Transform parent = null)
 	{
 		GameObject go = Node (name, parent).gameObject;
