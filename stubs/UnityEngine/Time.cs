@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static float time { get; set; }
         public static float deltaTime { get; internal set; }
     }
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
-        public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
+        internal float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
