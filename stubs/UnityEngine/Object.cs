@@ -21,15 +21,9 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>Destroys a GameObject with its children, turning its behaviours off first.</summary>
         public static void Destroy(Object obj)
         {
-            Component component = obj as Component;
-            if (component != null)
-            {
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
-                return;
-            }
             GameObject go = (GameObject)obj;
             go.transform.Attach(null);
             foreach (Component c in go.GetComponentsInChildren<Component>())
