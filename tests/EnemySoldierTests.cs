@@ -26,8 +26,7 @@ public class EnemySoldierTests : SceneTest
 		Assert.False (soldier.stepsSound.isPlaying);
 		Assert.Equal (ANIMSTATES.Infantry.FIRE, soldier.GetComponent<Animator> ().playedState);
 
-		for (int frame = 0; frame < 100 && mission.player.playerCurrentHealth == 100f; frame++)
-			PlayerLoop.Frame ();
+		Assert.True (Until (() => mission.player.playerCurrentHealth < 100f, 2));
 		Assert.Equal (95f, mission.player.playerCurrentHealth);
 		Assert.True (soldier.fireSound.isPlaying);
 		Assert.InRange (soldier.gunObject.transform.localScale.x, 0.7f, 0.75f);

@@ -19,8 +19,7 @@ public class MissionPartsTests : SceneTest
 		mission.scope.Fire (boss.gameObject);
 		PlayerLoop.Run (0.5f);
 		Assert.False (eliminated.activeSelf);
-		for (int frame = 0; frame < 100 && !eliminated.activeSelf; frame++)
-			PlayerLoop.Frame ();
+		Assert.True (Until (() => eliminated.activeSelf, 2));
 		PlayerLoop.Run (0.5f);
 		Assert.InRange (eliminated.transform.localScale.x, 1.9f, 2f);
 		PlayerLoop.Run (0.6f);
