@@ -32,6 +32,7 @@ public class MouseLook : MonoBehaviour
 		if (enemy) {
 			Constants.IsKilledByPlayer = true;
 			enemy.setDamage (shotDamage, enemy.transform.position);
+			Constants.IsKilledByPlayer = false;
 		} else if (dummy) {
 			dummy.Hit ();
 		}

@@ -294,7 +294,7 @@ public class PrisonerBehaviour : MonoBehaviour {
         AttackDelayTimer += Time.deltaTime;
             counter += Time.deltaTime;
 
-        if (_enemyScript.currentHealth < 0)
+        if (_enemyScript.currentHealth <= 0)
         {
             StopCoroutine("fire");
         }
@@ -423,8 +423,8 @@ public class PrisonerBehaviour : MonoBehaviour {
                 if (GetComponent<EnemyScript>().currentHealth > 0)
                 {
                     animator.SetInteger("State", 28);
+                    es.setDamage(shootDamage, ShootingTarget.transform.position);
                 }
-                es.setDamage(shootDamage, ShootingTarget.transform.position);
 
                 // Stops firing once the target is dead so damage is not applied past zero every
                 // second.
@@ -708,6 +708,10 @@ public class PrisonerBehaviour : MonoBehaviour {
 
     void ShootTarget()
     {
+        if (isShooting)
+        {
+            return;
+        }
          animator.SetInteger("State", 27);
         isShooting = true;
         StartCoroutine("fire");
@@ -938,7 +942,7 @@ public class PrisonerBehaviour : MonoBehaviour {
             Quaternion targetRotation = Quaternion.LookRotation(transform.position - enemyTarget.transform.position);
             float rotThreshold = 1f;
 
-            while (Constants.AngleDiff(transform.rotation.eulerAngles.y,targetRotation.eulerAngles.y) > rotThreshold)
+            while (Constants.AngleDiff(enemyTarget.transform.rotation.eulerAngles.y,targetRotation.eulerAngles.y) > rotThreshold)
             {
                 targetRotation = Quaternion.LookRotation(transform.position - enemyTarget.transform.position);
                 counter = 0f;
@@ -1006,8 +1010,8 @@ public class PrisonerBehaviour : MonoBehaviour {
     }
 
     /// <summary>
-    /// Vehicle enemies have no path, so they switch to shoot mode once and then start a new
-    /// shooting burst on each player shot while canShoot is set.
+    /// Vehicle enemies have no path, so they switch to shoot mode once and then start shooting on
+    /// a player shot while canShoot is set and they are not shooting already.
     /// </summary>
     public void PanicInVehicle()
     {

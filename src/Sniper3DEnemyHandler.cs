@@ -79,6 +79,8 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 
 	void civilianKilled()
 	{
+		if (LMC.gameplayOver)
+			return;
 		if (Constants.IsKilledByPlayer) {
 			if(!Constants.CivillianWasCop)
 				hud.SetFailReasonText ("You killed a Civillian");

@@ -174,8 +174,10 @@ public class CharacterTests : SceneTest
 		Assert.False (shooter.isShooting);
 	}
 
-	[Fact]
-	public void AShooterWithATargetStopsWhenTheTargetIsDead ()
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void AShooterWithATargetStopsWhenTheTargetOrTheShooterIsDead (bool shooterKilled)
 	{
 		PrisonerBehaviour shooter = Character (0, At (0, 100));
 		shooter.canShoot = true;
@@ -188,14 +190,19 @@ public class CharacterTests : SceneTest
 		PlayerLoop.Run (0.5f);
 		Assert.True (shooter.isShooting);
 		Assert.Equal (1f, shooter.ShootingTarget.GetComponent<EnemyScript> ().currentHealth);
+		if (shooterKilled) {
+			EnemyScript body = shooter.GetComponent<EnemyScript> ();
+			body.isCivilian = false;
+			body.setDamage (body.currentHealth, shooter.transform.position);
+		}
 		PlayerLoop.Run (1);
-		Assert.Equal (0f, shooter.ShootingTarget.GetComponent<EnemyScript> ().currentHealth);
-		Assert.False (shooter.isShooting);
+		Assert.Equal (shooterKilled ? 1f : 0f, shooter.ShootingTarget.GetComponent<EnemyScript> ().currentHealth);
+		Assert.Equal (shooterKilled, shooter.isShooting);
 		Assert.Equal (100f, mission.player.playerCurrentHealth);
 	}
 
 	[Fact]
-	public void AVehicleEnemyFiresOnEachShotOfThePlayer ()
+	public void AVehicleEnemyFiresOnceASecondFromAShotOfThePlayer ()
 	{
 		GameObject go = Hidden ("Vehicle");
 		go.AddComponent<EnemyScript> ();
@@ -210,10 +217,10 @@ public class CharacterTests : SceneTest
 		mission.scope.Fire (null);
 		Assert.Equal (99f, mission.player.playerCurrentHealth);
 		mission.scope.Fire (null);
-		Assert.Equal (98f, mission.player.playerCurrentHealth);
+		Assert.Equal (99f, mission.player.playerCurrentHealth);
 		Assert.Equal (27, State (vehicle));
 		PlayerLoop.Run (1.1f);
-		Assert.Equal (96f, mission.player.playerCurrentHealth);
+		Assert.Equal (98f, mission.player.playerCurrentHealth);
 	}
 
 	[Fact]
@@ -267,8 +274,12 @@ public class CharacterTests : SceneTest
 		Assert.InRange (Z (attacker), 13f, 14f);
 		Assert.Contains (State (attacker), new[] { 14, 15, 17 });
 		Assert.InRange (victim.transform.rotation.eulerAngles.y, 170f, 190f);
-		PlayerLoop.Run (1);
+		PlayerLoop.Run (1.2f);
 		int finalBlow = State (attacker);
+		victim.transform.rotation = Quaternion.Euler (0, 90, 0);
+		float turned = victim.transform.rotation.eulerAngles.y;
+		PlayerLoop.Run (0.2f);
+		Assert.Equal (turned, victim.transform.rotation.eulerAngles.y);
 		PlayerLoop.Run (1);
 		Assert.Equal (finalBlow, State (attacker));
 	}

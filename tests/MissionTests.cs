@@ -48,8 +48,12 @@ public class MissionTests : SceneTest
 
 		if (byPlayer)
 			mission.scope.Fire (civilian.gameObject);
-		else
+		else {
+			EnemyScript wounded = Make<EnemyScript> ("Wounded");
+			wounded.currentHealth = 1000f;
+			mission.scope.Fire (wounded.gameObject);
 			civilian.setDamage (150f, civilian.transform.position);
+		}
 		Assert.Equal (reason, mission.hud.failReasonText.text);
 		Assert.Equal (1, LMC.g_enemyUnitsRemaining);
 		PlayerLoop.Run (0.9f);

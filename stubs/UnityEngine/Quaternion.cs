@@ -25,9 +25,11 @@ namespace UnityEngine
             return AngleAxis(y, 0, 1, 0) * AngleAxis(x, 1, 0, 0) * AngleAxis(z, 0, 0, 1);
         }
 
-        /// <summary>The rotation that looks along forward with the world up kept up.</summary>
+        /// <summary>The rotation that looks along forward with the world up kept up; identity for a zero vector.</summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
+            if (forward.magnitude == 0)
+                return identity;
             float yaw = (float)Math.Atan2(forward.x, forward.z) * Deg;
             float pitch = (float)-Math.Asin(Math.Clamp(forward.y / forward.magnitude, -1f, 1f)) * Deg;
             return Euler(pitch, yaw, 0);
