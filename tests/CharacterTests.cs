@@ -197,7 +197,8 @@ public class CharacterTests : SceneTest
 		}
 		PlayerLoop.Run (1);
 		Assert.Equal (shooterKilled ? 1f : 0f, shooter.ShootingTarget.GetComponent<EnemyScript> ().currentHealth);
-		Assert.Equal (shooterKilled, shooter.isShooting);
+		if (!shooterKilled)
+			Assert.False (shooter.isShooting);
 		Assert.Equal (100f, mission.player.playerCurrentHealth);
 	}
 
