@@ -79,7 +79,7 @@ public class PrisonerBehaviour : MonoBehaviour {
     /// Field initializer, so this scales by the screen width at construction: on an 800-pixel-wide
     /// screen it is 375, on 1600 it is 750.
     /// </summary>
-    private float Radial = 375.0f * (float)Screen.width / 800.0f;
+    private float Radial = 375.0f * Screen.width / 800.0f;
     private Transform _PointerTarget;
     public float indicator_offset = 30.0f;
     private Vector3 MuzzleScale;
@@ -135,8 +135,8 @@ public class PrisonerBehaviour : MonoBehaviour {
         // Each character clears the shared flag on start; only a later Panic with panic points
         // sets it again, which lets enemies_enabler spawn its enemies.
         Constants.enable_enemies = false;
-        sm = FindObjectOfType<SoundManager>() as SoundManager;
-        playerScript = FindObjectOfType<PlayerScript>() as PlayerScript; 
+        sm = FindObjectOfType<SoundManager>();
+        playerScript = FindObjectOfType<PlayerScript>();
         if(MuzzleFlash != null)
         {
             MuzzleScale = MuzzleFlash.transform.localScale;
@@ -151,7 +151,7 @@ public class PrisonerBehaviour : MonoBehaviour {
         {
             TargetPoints = TargetGO.GetComponentsInChildren<Point>();
 
-            if (!!PanicPoint)
+            if (PanicPoint)
             {
                 PanicPoint_list = PanicPoint.GetComponentsInChildren<Point>();
             }
@@ -263,7 +263,7 @@ public class PrisonerBehaviour : MonoBehaviour {
 
         // While the thief is alive, every waypoint is replaced by the thief's own Point, so the
         // character keeps chasing it.
-        if ( !!thiefTarget && thiefTarget.GetComponent<EnemyScript>().IsAlive)
+        if (thiefTarget && thiefTarget.GetComponent<EnemyScript>().IsAlive)
         {
             if (!chasePathSet)
             {
@@ -521,7 +521,7 @@ public class PrisonerBehaviour : MonoBehaviour {
         }
 
 
-        if (!!enemyTarget && AttackDelayTimer > AttackAfterTime)
+        if (enemyTarget && AttackDelayTimer > AttackAfterTime)
         {
             NextPoint = enemyTarget.GetComponent<Point>();
         }

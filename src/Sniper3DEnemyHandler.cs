@@ -57,20 +57,18 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Each handler is wrapped in a new delegate. The matching -= still removes it, because
-		// delegates with the same target and method compare equal.
-		EnemyScript.OnEnemyExit += new System.Action (enemySuccessed);
-		EnemyScript.OnEnemyKilled += new System.Action (enemyKilled);
-		FiringRangeDummy.OnDummyHit += new System.Action (OnDummyHit);
-		EnemyScript.OnCivilianKilled += new System.Action (civilianKilled);
+		EnemyScript.OnEnemyExit += enemySuccessed;
+		EnemyScript.OnEnemyKilled += enemyKilled;
+		FiringRangeDummy.OnDummyHit += OnDummyHit;
+		EnemyScript.OnCivilianKilled += civilianKilled;
 	}
 
 	void OnDisable()
 	{
-		EnemyScript.OnEnemyExit -= new System.Action (enemySuccessed);
-		EnemyScript.OnEnemyKilled -= new System.Action (enemyKilled);
-		FiringRangeDummy.OnDummyHit -= new System.Action (OnDummyHit);
-		EnemyScript.OnCivilianKilled -= new System.Action (civilianKilled);
+		EnemyScript.OnEnemyExit -= enemySuccessed;
+		EnemyScript.OnEnemyKilled -= enemyKilled;
+		FiringRangeDummy.OnDummyHit -= OnDummyHit;
+		EnemyScript.OnCivilianKilled -= civilianKilled;
 	}
 
 	void enemySuccessed()
