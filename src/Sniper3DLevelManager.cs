@@ -212,16 +212,14 @@ public class Sniper3DLevelManager : MonoBehaviour {
 		Constants.Selected_Level = CurrentLevel ;
 		Constants.CurrentLevelRequiresSniper = true;
 		
-		LevelData data2 = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE,CurrentLevel);
-		LMC.currentLevelData = data2;
+		LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE,CurrentLevel);
       
 	}
 
 	public void OpenSurvivalLevel()
 	{
 		Constants.LevelType = Sniper3DLevelWindow.LevelType.Survival.ToString ();
-		LevelData data2 = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE,CurrentLevel-1);
-		LMC.currentLevelData = data2;
+		LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE,CurrentLevel-1);
 		FindObjectOfType<MainMenu> ().SendMessage ("OnPlayButtonPressed");
 	}
 	/// <summary>

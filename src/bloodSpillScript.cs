@@ -32,7 +32,7 @@ public class bloodSpillScript : MonoBehaviour {
             // Reparenting to the grandparent lets the decal stay put when this character moves or
             // is removed.
             bloodSpill.transform.parent = transform.parent.parent;
-            bloodSpill.transform.position = new Vector3(ObjectTrans.position.x, ObjectTrans.position.y, ObjectTrans.position.z);
+            bloodSpill.transform.position = ObjectTrans.position;
             bloodSpill.transform.rotation = Quaternion.Euler(90, 0, 0);
             if (!is_indoor_enemy)
             {
