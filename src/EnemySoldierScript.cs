@@ -86,14 +86,14 @@ public class EnemySoldierScript : EnemyScript
 		else  // For Clasic enemies
 		{
 
-            Transform[] originalModel = OriginalModel.GetComponentsInChildren<Transform>();
+            Transform[] originalBones = OriginalModel.GetComponentsInChildren<Transform>();
 
 
-            foreach (Transform BG in originalModel)
+            foreach (Transform bone in originalBones)
             {
-                if (BG.name.Equals("Character1_Spine2"))
+                if (bone.name.Equals("Character1_Spine2"))
                 {
-                    TransForBlood = BG;
+                    TransForBlood = bone;
                 }
 
             }
@@ -154,12 +154,12 @@ public class EnemySoldierScript : EnemyScript
 
     public void AnimateRagdoll()
     {
-		Transform[] originalModel = OriginalModel.GetComponentsInChildren<Transform>();
+		Transform[] originalBones = OriginalModel.GetComponentsInChildren<Transform>();
 
-        GameObject anObject = Instantiate(RagdollModel, OriginalModel.transform.position, Quaternion.identity) as GameObject;
-        anObject.transform.parent = OriginalModel.transform.parent;
+        GameObject ragdoll = Instantiate(RagdollModel, OriginalModel.transform.position, Quaternion.identity) as GameObject;
+        ragdoll.transform.parent = OriginalModel.transform.parent;
 
-        Transform[] curModel = anObject.GetComponentsInChildren<Transform>();
+        Transform[] ragdollBones = ragdoll.GetComponentsInChildren<Transform>();
 
 	// The gun is dropped under physics only when Selected_Level-1 is not 1, 3 or 9. Reparenting it
 	// to the grandparent keeps it out of this soldier's hierarchy when this object is destroyed.
@@ -173,26 +173,26 @@ public class EnemySoldierScript : EnemyScript
 	}
 		
 		
-        anObject.transform.position = OriginalModel.transform.position;
-        anObject.transform.rotation = OriginalModel.transform.rotation;
+        ragdoll.transform.position = OriginalModel.transform.position;
+        ragdoll.transform.rotation = OriginalModel.transform.rotation;
 
         // Copy the live pose onto the ragdoll bone by bone, matched by name, so it starts where
         // the animated model stood. A matching spine bone also becomes the blood spill point.
-        foreach (Transform BG in originalModel)
+        foreach (Transform bone in originalBones)
         {
-            foreach (Transform cm in curModel)
+            foreach (Transform ragdollBone in ragdollBones)
             {
       
-                if (BG.name.Equals(cm.name))
+                if (bone.name.Equals(ragdollBone.name))
                 {
                    
-                    if(cm.name.Equals("spine_middle")|| cm.name.Equals("Bip_man5 Spine"))
+                    if(ragdollBone.name.Equals("spine_middle")|| ragdollBone.name.Equals("Bip_man5 Spine"))
                     {
-                        TransForBlood = cm;
+                        TransForBlood = ragdollBone;
                     }
 
-                    cm.position = BG.position;
-                    cm.rotation = BG.rotation;
+                    ragdollBone.position = bone.position;
+                    ragdollBone.rotation = bone.rotation;
                    
                 }
             }
@@ -208,7 +208,7 @@ public class EnemySoldierScript : EnemyScript
         Invoke("bloodSpill", 3.0f);
 
 
-        FindObjectOfType<MouseLook>().PerformRaycast(anObject);
+        FindObjectOfType<MouseLook>().PerformRaycast(ragdoll);
 
         // Removes this soldier 80 s after the ragdoll spawns.
         Invoke("TimedDestroy", 80.0f);

@@ -619,8 +619,8 @@ public class PrisonerBehaviour : MonoBehaviour {
             float initialSpeed = enemyAgent.speed;
             enemyAgent.speed = 0f;
             enemyTarget.GetComponentInChildren<Animator>().SetInteger("State", 19);
-            PrisonerBehaviour tempbehav = enemyTarget.GetComponent<PrisonerBehaviour>();
-            tempbehav.CarryItem.SetActive(false);
+            PrisonerBehaviour victimBehaviour = enemyTarget.GetComponent<PrisonerBehaviour>();
+            victimBehaviour.CarryItem.SetActive(false);
             stolenItem.SetActive(true);
             yield return new WaitForSeconds(2f);
             counter = TCount;
@@ -631,7 +631,7 @@ public class PrisonerBehaviour : MonoBehaviour {
                 ++i;
             }
             enemyAgent.speed = initialSpeed;
-            tempbehav.thiefTarget = gameObject;
+            victimBehaviour.thiefTarget = gameObject;
         }
 
     }
