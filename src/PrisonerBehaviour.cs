@@ -344,11 +344,11 @@ public class PrisonerBehaviour : MonoBehaviour {
 
             // The attack branch only runs while the character is still waiting at a point, since
             // the if above takes priority once the stay time ends.
-            float distToAttacker = Vector3.Distance(transform.position, currentTarget.position);
+            float distToTarget = Vector3.Distance(transform.position, currentTarget.position);
 
             if(isThief)
             {
-                if (distToAttacker < distThreshold && !snatched)
+                if (distToTarget < distThreshold && !snatched)
                 {
                     snatched = true;
                     StartCoroutine("snatch");
