@@ -930,7 +930,7 @@ public class PrisonerBehaviour : MonoBehaviour {
     }
 
     /// <summary>
-    /// After a second, turns the attack victim to face away from this character, which is the
+    /// After a second, turns the attack victim to face this character, which is the
     /// attacker.
     /// </summary>
     IEnumerator FaceAttacker()
